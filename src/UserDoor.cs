@@ -1,0 +1,56 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class UserDoor : MonoBehaviour
+{
+	public Transform tx;
+
+	public bool IsOpen;
+
+	public float OpenPos;
+
+	public float ClosePos;
+
+	public float Speed;
+
+	public bool IsCrossMove;
+
+	public Vector3 StartPos;
+
+	public Vector3 EndPos;
+
+	private void OnMouseDown()
+	{
+		// Taps are ignored until the game has started and while it is paused.
+		if (GameHandler.Instance.ISGameStart && !GameHandler.Instance.ISGamePaused)
+		{
+			if (IsOpen)
+			{
+				// IsOpen flips at tap time, before the one-second tween finishes.
+				IsOpen = false;
+				if (!IsCrossMove)
+				{
+					// The non-cross door moves only along local X. Cross doors close to EndPos and
+					// open to StartPos.
+					base.transform.DOLocalMoveX(ClosePos, 1f);
+				}
+				else
+				{
+					base.transform.DOLocalMove(EndPos, 1f);
+				}
+			}
+			else
+			{
+				IsOpen = true;
+				if (!IsCrossMove)
+				{
+					base.transform.DOLocalMoveX(OpenPos, 1f);
+				}
+				else
+				{
+					base.transform.DOLocalMove(StartPos, 1f);
+				}
+			}
+		}
+	}
+}
