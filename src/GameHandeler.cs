@@ -304,6 +304,8 @@ public class GameHandler : MonoBehaviour
 
 		VMAXAll.Instance.HideBanner ();
 
+		if (DragonParticles.Instance)
+			DragonParticles.Instance.StartDragonparticles ();
 	}
 
     void Update()
@@ -551,7 +553,7 @@ public class GameHandler : MonoBehaviour
 		PauseScreen.SetActive (false);
 		ISGamePaused = false;
 
-		MyAdManager.Instace.HideBanner ();
+		VMAXAll.Instance.HideBanner ();
 	}
 
 	public void Action_Replay()
@@ -884,7 +886,7 @@ public class GameHandler : MonoBehaviour
     {
         for (int a = 0; a < PowerUpButtons.Count; a++)
         {
-            int peowercounter = PlayerPrefs.GetInt("P" + a.ToString(),0);
+            int peowercounter = PlayerPrefs.GetInt("P" + a.ToString(),5);
             PowerUpCounters[a].text = peowercounter.ToString();
             PowerUpCounters2[a].text = peowercounter.ToString();
 

@@ -55,6 +55,7 @@ public class TitleManager : MonoBehaviour
 		SHARETEXT = "Go Strike !";
 		APPURL = "https://play.google.com/store/apps/details?id=com.allavio.gostrike";
 		VMAXAll.Instance.Init();
+		FaceBookManager.Instance.Init();
 		VMAXAll.Instance.ShowBanner();
 		// Sets the toggle sprites from the stored state so they are correct before any tap.
 		if (SoundManager.SoundStateBG)

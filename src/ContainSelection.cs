@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ContainSelection : MonoBehaviour
+{
+	// The bucket that the player picked.
+	public static int ContainerNo;
+}
