@@ -71,7 +71,7 @@ public class Host
 					throw new ArgumentException("commands: " + Commands);
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+		catch (Exception e)
 		{
 			Engine.Print(e is ArgumentException ? e.Message : "commands: " + Commands);
 		}

@@ -591,7 +591,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		/// <summary>The last call: Play, Pause or Clear.</summary>
+		/// <summary>Play or Pause, and whether the particles were cleared since.</summary>
 		public string State = "";
 
 		public void Play()
@@ -606,7 +606,7 @@ namespace UnityEngine
 
 		public void Clear()
 		{
-			State = "Clear";
+			State += ", cleared";
 		}
 	}
 
