@@ -55,6 +55,8 @@ public class StartTests
 		Assert.Contains("HintText text: \"HintQuates3 Go Strike!\"", shown);
 		Assert.Contains("HighScoretext text: \"9\"", shown);
 		Assert.Contains("InstructionScreen: on", shown);
+		Assert.Contains("PowerUpCounters3 text: \"5\"", shown);
+		Assert.True(GameHandler.Instance.PowerUpButtons[3].interactable);
 		Assert.False(GameHandler.Instance.IsReady);
 
 		shown = h.Do("click Action_GameStart");
