@@ -92,6 +92,8 @@ namespace Facebook.Unity
 
 		public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<IResult> callback)
 		{
+			if (!State.initialized)
+				throw new InvalidOperationException("FB.Init() has not been called");
 			State.loggedIn = true;
 			Engine.Print("Facebook: signed in as " + User);
 			callback(new Result());
