@@ -102,7 +102,8 @@ public class Host
 	{
 		loaded = false;
 		Engine.Frame(key, down, up, at);
-		if (loaded)
+		// A new scene's Starts, then those of the objects that they switch on.
+		for (int i = 0; loaded && i < 2; i++)
 			Engine.Frame();
 	}
 
