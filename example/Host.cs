@@ -86,7 +86,7 @@ public class Host
 		Engine.Output.Clear();
 		Dictionary<(UnityEngine.Object, string), string> now = State().ToDictionary(s => (s.Item1, s.Item2), s => s.Item3);
 		foreach (var item in now)
-			if (!shown.TryGetValue(item.Key, out string old) || old != item.Value)
+			if (shown.TryGetValue(item.Key, out string old) ? old != item.Value : item.Key.Item2 == "")
 				text.AppendLine((item.Key.Item1.name + " " + item.Key.Item2).Trim() + ": " + item.Value);
 		shown = now;
 		return text.ToString();
@@ -117,7 +117,7 @@ public class Host
 				continue;
 			object[] args = method.GetParameters().Select(p => Convert.ChangeType(value, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 			if (value != null)
-				Engine.Objects.Select(g => g.GetComponent<Slider>()).First(s => s != null && s.gameObject.activeInHierarchy).value = float.Parse(value, CultureInfo.InvariantCulture);
+				(Engine.Objects.Select(g => g.GetComponent<Slider>()).FirstOrDefault(s => s != null && s.gameObject.activeInHierarchy) ?? throw new ArgumentException("no slider is shown")).value = float.Parse(value, CultureInfo.InvariantCulture);
 			Engine.Call(script, handler, args);
 			return;
 		}

@@ -754,7 +754,7 @@ namespace UnityEngine
 	{
 		internal static KeyCode? key;
 		internal static bool down, up;
-		public static Vector3 mousePosition;
+		public static Vector3 mousePosition { get; internal set; }
 
 		public static bool GetKeyDown(KeyCode k)
 		{
