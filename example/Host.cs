@@ -151,7 +151,7 @@ public class Host
 				if (c is ParticleSystem p)
 					yield return (c, "particles", p.State);
 				if (c is LineRenderer l)
-					yield return (c, "line", l.Positions.Length + " points");
+					yield return (c, "line", l.Positions.Length + " points to " + l.Positions.LastOrDefault());
 				if (c is Rigidbody2D r)
 					yield return (c, "velocity", r.velocity + (r.isKinematic ? " kinematic" : ""));
 				if (c is Renderer renderer && renderer.material.mainTexture != null)

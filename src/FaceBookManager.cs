@@ -312,6 +312,8 @@ public class FaceBookManager : MonoBehaviour
         // Expected shape: a "data" list whose entries carry "score" and a "user" with "name" and
         // "id".
         Dictionary<string, object> abc = Json.Deserialize(result.RawResult.ToString()) as Dictionary<string, object>;
+        if (abc == null || !abc.ContainsKey("data"))
+            return;
         ScoreList = (List<object>)abc["data"];
         Debug.Log(ScoreList.Count.ToString() + " Total");
         // i counts only rows filled without error, so a bad entry leaves no gap; with 7 good

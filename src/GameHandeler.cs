@@ -698,6 +698,7 @@ public class GameHandler : MonoBehaviour
 		tex.Apply();
 
 		UM_ShareUtility.ShareMedia ( SHARETEXT,"WOW! My score is \"" + PlayerPrefs.GetInt ("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! \n"+ APPURL,tex);
+		Destroy(tex);
 	}
 
 	void MyShare(Texture2D screenTexture)
@@ -718,7 +719,7 @@ public class GameHandler : MonoBehaviour
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"),uriObject);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"),"WOW! My score is \"" + PlayerPrefs.GetInt ("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! "+APPURL);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"),"#"+SHARETEXT);
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call("startActivity", intentObject);

@@ -254,6 +254,7 @@ public class TitleManager : MonoBehaviour
 		texture2D.Apply();
 		string text = "WOW! My score is \"" + PlayerPrefs.GetInt("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! ";
 		UM_ShareUtility.ShareMedia(SHARETEXT, text + "\n" + APPURL, texture2D);
+		Destroy(texture2D);
 	}
 
 	public void Action_Rate()
@@ -300,7 +301,7 @@ public class TitleManager : MonoBehaviour
 				androidJavaClass.GetStatic<string>("EXTRA_SUBJECT"),
 				"#" + SHARETEXT
 			});
-			androidJavaObject.Call<AndroidJavaObject>("setType", new object[1] { "image/jpeg" });
+			androidJavaObject.Call<AndroidJavaObject>("setType", new object[1] { "image/png" });
 			AndroidJavaClass androidJavaClass3 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = androidJavaClass3.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call("startActivity", androidJavaObject);

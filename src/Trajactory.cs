@@ -10,7 +10,7 @@ public class Trajactory : MonoBehaviour
 
 	private void Update()
 	{
-		UpdateTrajectory(base.transform.position, base.transform.forward, new Vector3(1f, 1f, 0f));
+		UpdateTrajectory(base.transform.position, base.transform.forward, new Vector3(0f, -1f, 0f));
 	}
 
 	private void UpdateTrajectory(Vector3 initialPosition, Vector3 initialVelocity, Vector3 gravity)

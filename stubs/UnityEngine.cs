@@ -249,6 +249,11 @@ namespace UnityEngine
 		{
 			return name;
 		}
+
+		public static void Destroy(Object obj)
+		{
+			obj.destroyed = true;
+		}
 	}
 
 	public class GameObject : Object

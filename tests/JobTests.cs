@@ -188,7 +188,9 @@ public class JobTests
 			h.Do("wait 1");
 			Assert.Equal(x, door.localPosition.x);
 		}
-		Assert.Equal(20, O("StartPos").GetComponent<LineRenderer>().Positions.Length);
+		Vector3[] line = O("StartPos").GetComponent<LineRenderer>().Positions;
+		Assert.Equal(20, line.Length);
+		Assert.True(line[19].y < line[0].y, "the trajectory falls");
 
 		h.Do("level 4");
 		Transform frog = O("Frog").transform, tongue = O("Toungh").transform;
