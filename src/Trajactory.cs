@@ -10,26 +10,26 @@ public class Trajactory : MonoBehaviour
 
 	private void Update()
 	{
-		UpdateTrajectory(base.transform.position, base.transform.forward, new Vector3(0f, -1f, 0f));
+		UpdateTrajectory(transform.position, transform.forward, new Vector3(0f, -1f, 0f));
 	}
 
 	private void UpdateTrajectory(Vector3 initialPosition, Vector3 initialVelocity, Vector3 gravity)
 	{
-		int num = 20;
+		int numSteps = 20;
 		// transform.forward has unit length, so the step is 1. The 20 points then cover 20 time
 		// steps.
-		float num2 = 1f / initialVelocity.magnitude;
-		LineRenderer component = GetComponent<LineRenderer>();
-		component.SetVertexCount(num);
-		Vector3 vector = initialPosition;
-		Vector3 vector2 = initialVelocity;
-		for (int i = 0; i < num; i++)
+		float timeDelta = 1f / initialVelocity.magnitude;
+		LineRenderer lineRenderer = GetComponent<LineRenderer>();
+		lineRenderer.SetVertexCount(numSteps);
+		Vector3 position = initialPosition;
+		Vector3 velocity = initialVelocity;
+		for (int i = 0; i < numSteps; i++)
 		{
-			component.SetPosition(i, vector);
+			lineRenderer.SetPosition(i, position);
 			// Constant-acceleration update. Position is advanced before velocity, so it uses the
 			// velocity from the start of the step.
-			vector += vector2 * num2 + 0.5f * gravity * num2 * num2;
-			vector2 += gravity * num2;
+			position += velocity * timeDelta + 0.5f * gravity * timeDelta * timeDelta;
+			velocity += gravity * timeDelta;
 		}
 	}
 }

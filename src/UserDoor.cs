@@ -32,11 +32,11 @@ public class UserDoor : MonoBehaviour
 				{
 					// The non-cross door moves only along local X. Cross doors close to EndPos and
 					// open to StartPos.
-					base.transform.DOLocalMoveX(ClosePos, 1f);
+					transform.DOLocalMoveX(ClosePos, 1f);
 				}
 				else
 				{
-					base.transform.DOLocalMove(EndPos, 1f);
+					transform.DOLocalMove(EndPos, 1f);
 				}
 			}
 			else
@@ -44,11 +44,11 @@ public class UserDoor : MonoBehaviour
 				IsOpen = true;
 				if (!IsCrossMove)
 				{
-					base.transform.DOLocalMoveX(OpenPos, 1f);
+					transform.DOLocalMoveX(OpenPos, 1f);
 				}
 				else
 				{
-					base.transform.DOLocalMove(StartPos, 1f);
+					transform.DOLocalMove(StartPos, 1f);
 				}
 			}
 		}
