@@ -238,7 +238,7 @@ public class TitleManager : MonoBehaviour
 	public void Action_More()
 	{
 		SoundManager.Instance.PlayTapSound();
-		Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
+		Application.OpenURL(MORELINK);
 	}
 
 	private IEnumerator PostScreenshot()
@@ -252,8 +252,8 @@ public class TitleManager : MonoBehaviour
 		Texture2D texture2D = new Texture2D(width, height, TextureFormat.RGB24, false);
 		texture2D.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		texture2D.Apply();
-		string text = "WOW! My score is \"" + PlayerPrefs.GetInt("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! ";
-		UM_ShareUtility.ShareMedia(SHARETEXT, text + "\n" + APPURL, texture2D);
+		string message = "WOW! My score is \"" + PlayerPrefs.GetInt("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! ";
+		UM_ShareUtility.ShareMedia(SHARETEXT, message + "\n" + APPURL, texture2D);
 		Destroy(texture2D);
 	}
 
@@ -277,34 +277,22 @@ public class TitleManager : MonoBehaviour
 	private void MyShare(Texture2D screenTexture)
 	{
 		byte[] bytes = screenTexture.EncodeToPNG();
-		string text = System.IO.Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
-		System.IO.File.WriteAllBytes(text, bytes);
+		string destination = System.IO.Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
+		System.IO.File.WriteAllBytes(destination, bytes);
 		if (!Application.isEditor)
 		{
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("android.content.Intent");
-			AndroidJavaObject androidJavaObject = new AndroidJavaObject("android.content.Intent");
-			androidJavaObject.Call<AndroidJavaObject>("setAction", new object[1] { androidJavaClass.GetStatic<string>("ACTION_SEND") });
-			AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject androidJavaObject2 = androidJavaClass2.CallStatic<AndroidJavaObject>("parse", new object[1] { "file://" + text });
-			androidJavaObject.Call<AndroidJavaObject>("putExtra", new object[2]
-			{
-				androidJavaClass.GetStatic<string>("EXTRA_STREAM"),
-				androidJavaObject2
-			});
-			androidJavaObject.Call<AndroidJavaObject>("putExtra", new object[2]
-			{
-				androidJavaClass.GetStatic<string>("EXTRA_TEXT"),
-				"WOW! My score is \"" + PlayerPrefs.GetInt("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! " + APPURL
-			});
-			androidJavaObject.Call<AndroidJavaObject>("putExtra", new object[2]
-			{
-				androidJavaClass.GetStatic<string>("EXTRA_SUBJECT"),
-				"#" + SHARETEXT
-			});
-			androidJavaObject.Call<AndroidJavaObject>("setType", new object[1] { "image/png" });
-			AndroidJavaClass androidJavaClass3 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = androidJavaClass3.GetStatic<AndroidJavaObject>("currentActivity");
-			currentActivity.Call("startActivity", androidJavaObject);
+			AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "WOW! My score is \"" + PlayerPrefs.GetInt("TotalScore", 0).ToString() + "\" in #GoStrike!\nCheck it out on Google Play Games. See if you can beat my score! " + APPURL);
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "#" + SHARETEXT);
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
+			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+			currentActivity.Call("startActivity", intentObject);
 		}
 	}
 }
