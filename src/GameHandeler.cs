@@ -335,11 +335,11 @@ public class GameHandler : MonoBehaviour
 
         if (f >= 0 && f <= 2)
         {
-            FillArea.GetComponent<Image>().color = MinColor;
+            FillArea.color = MinColor;
         }
         else
         {
-            FillArea.GetComponent<Image>().color = MaxColor;
+            FillArea.color = MaxColor;
         }
     }
 
@@ -461,7 +461,7 @@ public class GameHandler : MonoBehaviour
 
            
 			if (CurrentLevel == 14) {
-				ActDct (AllLevelClearScreen, 0.2f, true);
+				SetActiveAfter (AllLevelClearScreen, 0.2f, true);
 			} else {
 				LevelCompleteScreen.SetActive(true);
 			}
@@ -487,7 +487,7 @@ public class GameHandler : MonoBehaviour
             PointCountertxt2.text = PointCounter.ToString();
             SoundManager.Instance.ADSExtra.PlayOneShot(GameOverSound);
             PauseButton.SetActive(false);
-            ActDct(GameOverScreen, 1.5f, true);
+            SetActiveAfter(GameOverScreen, 1.5f, true);
         }
 
 		yield return new WaitForSeconds(2.0f);
@@ -611,25 +611,25 @@ public class GameHandler : MonoBehaviour
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
-	private void ActDct(GameObject g,float t,bool b)
+	private void SetActiveAfter(GameObject target,float delay,bool active)
 	{
-		StartCoroutine (actdct (g,t,b));
+		StartCoroutine (SetActiveAfterDelay (target,delay,active));
 	}
 
-	IEnumerator actdct(GameObject g,float t,bool b)
+	IEnumerator SetActiveAfterDelay(GameObject target,float delay,bool active)
 	{
-		yield return new WaitForSeconds (t);
-		g.SetActive (b);
+		yield return new WaitForSeconds (delay);
+		target.SetActive (active);
 	}
 
 	public void SaveScoreFB(int score)
 	{
 
-		int hsl = PlayerPrefs.GetInt ("L"+CurrentLevel.ToString(), 0);
-		int hsg = PlayerPrefs.GetInt ("TotalScore", 0);
+		int levelHighScore = PlayerPrefs.GetInt ("L"+CurrentLevel.ToString(), 0);
+		int totalHighScore = PlayerPrefs.GetInt ("TotalScore", 0);
 		int totalscore=0;
 
-		if (score > hsl) {
+		if (score > levelHighScore) {
 			PlayerPrefs.SetInt("L"+CurrentLevel.ToString(),score);
 			PlayerPrefs.Save ();
 
@@ -637,7 +637,7 @@ public class GameHandler : MonoBehaviour
 			{
 				totalscore+=PlayerPrefs.GetInt ("L"+a.ToString(), 0);
 			}
-			if (totalscore > hsg) {
+			if (totalscore > totalHighScore) {
 				Debug.Log ("Save Score 1");
 
 				if (Facebook.Unity.FB.IsLoggedIn) {
@@ -947,7 +947,7 @@ public class GameHandler : MonoBehaviour
     {
         
         
-        HintText.text=HintQuates[levelno].ToString()+ " Go Strike!";
+        HintText.text=HintQuates[levelno]+ " Go Strike!";
 
         yield break;
     }
