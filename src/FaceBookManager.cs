@@ -162,7 +162,7 @@ public class FaceBookManager : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(result.Url))
         {
-            AppLinkURL = "" + result.Url + "";
+            AppLinkURL = result.Url;
             Debug.Log(AppLinkURL);
         }
         else
@@ -293,8 +293,8 @@ public class FaceBookManager : MonoBehaviour
         FB.API("app/scores?fields=score,user.limit(10)", HttpMethod.GET, LeaderCallBack);
     }
 
-    [UnityEngine.Header("Screen Buttons")]
-    public UnityEngine.UI.Button LbButton;
+    [Header("Screen Buttons")]
+    public Button LbButton;
     public Sprite LeaderBoardImage;
     public Sprite FacebookImage;
 
@@ -311,10 +311,10 @@ public class FaceBookManager : MonoBehaviour
         Debug.Log(result.RawResult);
         // Expected shape: a "data" list whose entries carry "score" and a "user" with "name" and
         // "id".
-        Dictionary<string, object> abc = Json.Deserialize(result.RawResult.ToString()) as Dictionary<string, object>;
-        if (abc == null || !abc.ContainsKey("data"))
+        Dictionary<string, object> response = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+        if (response == null || !response.ContainsKey("data"))
             return;
-        ScoreList = (List<object>)abc["data"];
+        ScoreList = (List<object>)response["data"];
         Debug.Log(ScoreList.Count.ToString() + " Total");
         // i counts only rows filled without error, so a bad entry leaves no gap; with 7 good
         // entries, slots 0 to 6 are shown.
@@ -323,13 +323,13 @@ public class FaceBookManager : MonoBehaviour
         {
             try
             {
-                Dictionary<string, object> idic = (Dictionary<string, object>)item;
-                Dictionary<string, object> user = (Dictionary<string, object>)idic["user"];
-                Debug.Log("User Name:- " + user["name"] + " Score:- " + idic["score"]);
+                Dictionary<string, object> entry = (Dictionary<string, object>)item;
+                Dictionary<string, object> user = (Dictionary<string, object>)entry["user"];
+                Debug.Log("User Name:- " + user["name"] + " Score:- " + entry["score"]);
 
                 ScoreElements[i].gameObject.SetActive(true);
                 ScoreElements[i].UserName.text = user["name"].ToString();
-                ScoreElements[i].UserScore.text = idic["score"].ToString();
+                ScoreElements[i].UserScore.text = entry["score"].ToString();
                 ScoreElements[i].transform.parent = ScorllListparent.transform;
 
                 GetPhotoOf_friend(user["id"].ToString(), i);
@@ -365,9 +365,9 @@ public class FaceBookManager : MonoBehaviour
 
                 try
                 {
-                    Sprite a = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
+                    Sprite picture = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
 
-                    ScoreElements[index].UserImage.sprite = a;
+                    ScoreElements[index].UserImage.sprite = picture;
                     Debug.Log(result.ToString());
                 }
                 catch (System.Exception)
@@ -383,11 +383,11 @@ public class FaceBookManager : MonoBehaviour
     public void SetScore(int Score) //this is method for setscore
     {
         Debug.Log("Score......" + Score);
-        WWWForm abc = new WWWForm();
+        WWWForm scoreForm = new WWWForm();
         // The score is sent as a text form field.
-        abc.AddField("score", Score.ToString());
+        scoreForm.AddField("score", Score.ToString());
 
-        FB.API("me/scores", HttpMethod.POST, SetScoreCallBack, abc);
+        FB.API("me/scores", HttpMethod.POST, SetScoreCallBack, scoreForm);
     }
 
     private void SetScoreCallBack(IResult result)
